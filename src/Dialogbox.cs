@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// This behaviour has no logic of its own.
+/// </summary>
+public class Dialogbox : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

@@ -1,4 +1,6 @@
+using System.Collections;
 using UnityEngine;
+using UnityEngine.UI;
 
 public class AutoText : MonoBehaviour
 {
@@ -23,6 +25,17 @@ public class AutoText : MonoBehaviour
 		if (timeStarted)
 		{
 			timer += Time.deltaTime;
+		}
+	}
+	//type the instruction into the text one character at a time
+	IEnumerator AutoType()
+	{
+		Text text = GetComponent<Text>();
+		text.text = "";
+		foreach (char letter in str)
+		{
+			text.text += letter;
+			yield return new WaitForSeconds(0.05f);
 		}
 	}
 	//converting the time it plays in the game into minute and seconds

@@ -19,7 +19,7 @@ public class PlayUi : MonoBehaviour
     {
 		time = time + Time.deltaTime;
 		Debug.Log("Time:" + time);
-		// Opening the prompt freezes time, and No does not restore it.
+		// Opening the prompt freezes time, and No restores it.
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			Exit.gameObject.SetActive(true);
@@ -43,5 +43,6 @@ public class PlayUi : MonoBehaviour
 	public void No()
 	{
 		Exit.gameObject.SetActive(false);
+		Time.timeScale = 1f;
 	}
 }

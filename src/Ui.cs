@@ -118,7 +118,8 @@ public class Ui : MonoBehaviour
 	}
 	public void Title()
 	{
-		// timeScale is not reset here, so the Title scene starts with whatever value was left.
+		// Resets timeScale, since the menu or game-over canvas left it at 0.
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Title");
 	}
 	public void Exit()

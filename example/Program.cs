@@ -11,22 +11,21 @@ using UnityEngine.UI;
 public static class Scenes
 {
 	const float Frame = 1 / 30f;
-	const string Usage = "commands: tilt X | wait S | back | tap NAME";
 
 	public static void Main()
 	{
-		Register();
-		SceneManager.LoadScene("Title");
-		Engine.Frame(0);
+		Start("Title");
 		Console.WriteLine(Show());
 		for (string line; !Application.quit && (line = Console.ReadLine()) != null;)
-			Console.WriteLine(!Run(line) ? Usage : Application.quit ? "quit" : Show());
+			Console.WriteLine(!Run(line) ? "commands: tilt X | wait S | back | tap NAME" : Application.quit ? "quit" : Show());
 	}
 
-	public static void Register()
+	public static void Start(string scene)
 	{
 		SceneManager.scenes["Title"] = Title;
 		SceneManager.scenes["Level1"] = Level1;
+		SceneManager.LoadScene(scene);
+		Engine.Frame(0);
 	}
 
 	static GameObject Make(string name, float y = 0, Transform parent = null) =>
@@ -67,7 +66,6 @@ public static class Scenes
 		controller.am = am;
 		var spawn = Make("CarSpawn", 6).AddComponent<CarSpawn>();
 		spawn.delaytimer = 1;
-		spawn.UIManage = ui;
 		spawn.cars = Enumerable.Range(1, 5).Select(i =>
 		{
 			var enemy = new GameObject("Enemy car " + i) { tag = "Enemycar" };
@@ -121,19 +119,16 @@ public static class Scenes
 	// what the screen shows
 	public static string Show()
 	{
-		var live = Engine.objects.Where(o => o.activeInHierarchy).ToList();
+		IEnumerable<T> Live<T>() => Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).Where(c => c != null);
 		var lines = new List<string> { $"scene {SceneManager.current}, time {Time.time:0.00}, timeScale {Time.timeScale}" };
 		lines.AddRange(GUI.labels.Select(l => "clock " + l));
-		lines.AddRange(live.Where(o => o.GetComponent<Canvas>() != null).Select(o => "canvas " + o.name));
-		lines.AddRange(live.Select(o => o.GetComponent<Text>()).Where(t => t != null).Select(t => "text " + t.text.Replace("\n", "\\n")));
-		var am = live.Select(o => o.GetComponent<Audio>()).FirstOrDefault(a => a != null);
-		if (am != null)
-			lines.AddRange(new[] { ("carSound", am.carSound), ("highscore", am.highscore), ("gameover", am.gameover) }
-				.Where(s => s.Item2.isPlaying).Select(s => "sound " + s.Item1));
-		lines.AddRange(live.Select(o => o.GetComponent<Renderer>()).Where(r => r != null)
-			.Select(r => $"road offset ({r.material.mainTextureOffset.x:0.00}, {r.material.mainTextureOffset.y:0.00})"));
-		lines.AddRange(live.Where(o => o.GetComponent<CarController>() != null || o.GetComponent<Introcar>() != null || o.GetComponent<EnemyCar>() != null)
-			.Select(o => $"car {o.name} ({o.transform.position.x:0.00}, {o.transform.position.y:0.00})"));
+		lines.AddRange(Live<Canvas>().Select(c => "canvas " + c.gameObject.name));
+		lines.AddRange(Live<Text>().Select(t => "text " + t.text.Replace("\n", "\\n")));
+		foreach (var am in Live<Audio>())
+			lines.AddRange(typeof(Audio).GetFields().Where(f => f.GetValue(am) is AudioSource { isPlaying: true }).Select(f => "sound " + f.Name));
+		lines.AddRange(Live<Renderer>().Select(r => $"road offset ({r.material.mainTextureOffset.x:0.00}, {r.material.mainTextureOffset.y:0.00})"));
+		lines.AddRange(Live<MonoBehaviour>().Where(s => s is CarController or Introcar or EnemyCar)
+			.Select(s => $"car {s.gameObject.name} ({s.transform.position.x:0.00}, {s.transform.position.y:0.00})"));
 		return string.Join("\n", lines);
 	}
 }

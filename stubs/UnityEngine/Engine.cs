@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine: its objects, components and player loop, only as far as the game's scripts use them.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,9 +17,7 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			var prefab = original as GameObject;
-			var copy = new GameObject(prefab.name) { tag = prefab.tag, activeSelf = prefab.activeSelf };
-			copy.transform.position = position;
-			copy.transform.rotation = rotation;
+			var copy = new GameObject(prefab.name) { tag = prefab.tag, transform = { position = position, rotation = rotation } };
 			copy.components.AddRange(prefab.components.Select(c => c.CopyTo(copy)));
 			return copy as T;
 		}
@@ -27,11 +26,10 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		public string name, tag = "Untagged";
-		public readonly Transform transform = new Transform();
-		internal readonly List<Component> components = new List<Component>();
-		public bool activeSelf { get; internal set; } = true;
+		public readonly Transform transform = new();
+		internal readonly List<Component> components = new();
+		bool active = true;
 
-		// joins the live scene, as in Unity
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -39,8 +37,8 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-		public void SetActive(bool value) => activeSelf = value;
+		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public void SetActive(bool value) => active = value;
 
 		public T AddComponent<T>() where T : Component, new()
 		{
@@ -60,10 +58,11 @@ namespace UnityEngine
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 
-		internal virtual Component CopyTo(GameObject owner)
+		internal Component CopyTo(GameObject owner)
 		{
 			var c = (Component)MemberwiseClone();
 			c.gameObject = owner;
+			if (c is MonoBehaviour m) (m.started, m.routines) = (false, new());
 			return c;
 		}
 	}
@@ -76,13 +75,13 @@ namespace UnityEngine
 
 		// local space; rotations are carried but not applied, so local is world here
 		public void Translate(Vector3 translation) => position += translation;
-		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
+		public void Translate(float x, float y, float z) => Translate(new(x, y, z));
 	}
 
 	public class MonoBehaviour : Component
 	{
 		internal bool started;
-		List<(IEnumerator routine, float due)> routines = new List<(IEnumerator, float)>();
+		internal List<(IEnumerator routine, float due)> routines = new();
 
 		public void StartCoroutine(string methodName) => Resume((IEnumerator)Send(methodName));
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Resume(Repeat(methodName, time, repeatRate));
@@ -107,7 +106,7 @@ namespace UnityEngine
 		internal void Tick()
 		{
 			var now = routines;
-			routines = new List<(IEnumerator, float)>();
+			routines = new();
 			foreach (var r in now)
 				if (Time.time < r.due) routines.Add(r);
 				else Resume(r.routine);
@@ -116,33 +115,25 @@ namespace UnityEngine
 		// message methods are private, so they are found by name
 		internal object Send(string method, params object[] args) =>
 			GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
-
-		internal override Component CopyTo(GameObject owner)
-		{
-			var c = (MonoBehaviour)base.CopyTo(owner);
-			c.started = false;
-			c.routines = new List<(IEnumerator, float)>();
-			return c;
-		}
 	}
 
-	/// <summary>The player loop: the host calls Frame with each frame's real length.</summary>
+	// the player loop: the host calls Frame with each frame's real length
 	public static class Engine
 	{
-		public static readonly List<GameObject> objects = new List<GameObject>();
-		internal static readonly List<GameObject> doomed = new List<GameObject>();
-		static readonly HashSet<(GameObject, GameObject)> contacts = new HashSet<(GameObject, GameObject)>();
+		public static readonly List<GameObject> objects = new();
+		internal static readonly List<GameObject> doomed = new();
+		static readonly HashSet<(GameObject, GameObject)> contacts = new();
 		public static float realTime;
 
 		public static void Frame(float seconds)
 		{
-			if (SceneManager.next != null)
+			if (SceneManager.next is string scene)
 			{
 				objects.Clear();
 				contacts.Clear();
-				SceneManager.current = SceneManager.next;
+				SceneManager.current = scene;
 				SceneManager.next = null;
-				SceneManager.scenes[SceneManager.current]();
+				SceneManager.scenes[scene]();
 			}
 			realTime += seconds;
 			Time.deltaTime = seconds * Time.timeScale;
@@ -176,18 +167,13 @@ namespace UnityEngine
 				foreach (var b in boxes)
 				{
 					if (a == b) continue;
-					if (!Touch(a, b)) contacts.Remove((a, b));
+					Vector3 p = a.transform.position, q = b.transform.position;
+					Vector2 s = a.GetComponent<BoxCollider2D>().size, t = b.GetComponent<BoxCollider2D>().size;
+					if (Math.Abs(p.x - q.x) * 2 >= s.x + t.x || Math.Abs(p.y - q.y) * 2 >= s.y + t.y) contacts.Remove((a, b));
 					else if (contacts.Add((a, b)))
-						foreach (var s in a.GetComponents<MonoBehaviour>())
-							s.Send("OnCollisionEnter2D", new Collision2D { gameObject = b });
+						foreach (var script in a.GetComponents<MonoBehaviour>())
+							script.Send("OnCollisionEnter2D", new Collision2D { gameObject = b });
 				}
-		}
-
-		static bool Touch(GameObject a, GameObject b)
-		{
-			Vector3 p = a.transform.position, q = b.transform.position;
-			Vector2 s = a.GetComponent<BoxCollider2D>().size, t = b.GetComponent<BoxCollider2D>().size;
-			return System.Math.Abs(p.x - q.x) * 2 < s.x + t.x && System.Math.Abs(p.y - q.y) * 2 < s.y + t.y;
 		}
 	}
 }

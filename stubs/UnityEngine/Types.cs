@@ -16,16 +16,13 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
-		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+		public static Vector3 operator *(Vector3 v, float f) => new(v.x * f, v.y * f, v.z * f);
+		public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
 	}
 
 	public struct Quaternion { }
 
-	public struct Rect
-	{
-		public Rect(float x, float y, float width, float height) { }
-	}
+	public struct Rect { public Rect(float x, float y, float width, float height) { } }
 
 	public static class Mathf
 	{
@@ -35,15 +32,12 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static readonly System.Random random = new System.Random();
+		static readonly System.Random random = new();
 		public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
 		public static int Range(int min, int max) => random.Next(min, max);
 	}
 
-	public static class Time
-	{
-		public static float deltaTime, time, timeScale = 1f;
-	}
+	public static class Time { public static float deltaTime, time, timeScale = 1f; }
 
 	public enum KeyCode { Escape = 27 }
 
@@ -51,29 +45,20 @@ namespace UnityEngine
 	{
 		public static Vector3 acceleration;
 		// keys pressed in this frame
-		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		public static readonly HashSet<KeyCode> keys = new();
 		public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
 	}
 
-	public static class Screen
-	{
-		public static int sleepTimeout;
-	}
+	public static class Screen { public static int sleepTimeout; }
 
-	public static class SleepTimeout
-	{
-		public const int NeverSleep = -1;
-	}
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
-	public static class Debug
-	{
-		public static void Log(object message) => Console.Error.WriteLine(message);
-	}
+	public static class Debug { public static void Log(object message) => Console.Error.WriteLine(message); }
 
 	public static class GUI
 	{
 		// this frame's labels
-		public static readonly List<string> labels = new List<string>();
+		public static readonly List<string> labels = new();
 		public static void Label(Rect position, string text) => labels.Add(text);
 	}
 
@@ -83,7 +68,7 @@ namespace UnityEngine
 		const string file = "playerprefs.txt";
 		static readonly Dictionary<string, int> values = File.Exists(file)
 			? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]))
-			: new Dictionary<string, int>();
+			: new();
 
 		public static int GetInt(string key, int defaultValue) => values.GetValueOrDefault(key, defaultValue);
 		public static void SetInt(string key, int value) => values[key] = value;
@@ -98,25 +83,13 @@ namespace UnityEngine
 
 	public class Canvas : Component { }
 
-	public class BoxCollider2D : Component
-	{
-		public Vector2 size = new Vector2(1, 1);
-	}
+	public class BoxCollider2D : Component { public Vector2 size = new(1, 1); }
 
-	public class Collision2D
-	{
-		public GameObject gameObject;
-	}
+	public class Collision2D { public GameObject gameObject; }
 
-	public class Material
-	{
-		public Vector2 mainTextureOffset;
-	}
+	public class Material { public Vector2 mainTextureOffset; }
 
-	public class Renderer : Component
-	{
-		public Material material = new Material();
-	}
+	public class Renderer : Component { public Material material = new(); }
 
 	// there are no clips: a sound plays until it is stopped
 	public class AudioSource : Component
@@ -140,10 +113,7 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-	public class Text : Component
-	{
-		public string text = "";
-	}
+	public class Text : Component { public string text = ""; }
 }
 
 namespace UnityEngine.SceneManagement
@@ -151,7 +121,7 @@ namespace UnityEngine.SceneManagement
 	public static class SceneManager
 	{
 		// the scenes that the host registered, by name
-		public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+		public static readonly Dictionary<string, Action> scenes = new();
 		public static string current, next;
 
 		// the scene is swapped in the next frame

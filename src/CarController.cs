@@ -52,15 +52,14 @@ public class CarController : MonoBehaviour
 	}
 	private void OnCollisionEnter2D(Collision2D col) //when the enemy car hit the player car.
 	{
-		// The game-over call below runs on any collision, not just one with an enemy car.
 		if (col.gameObject.tag == "Enemycar")
 		{
 			Destroy(gameObject);
 			am.carSound.Stop();
 			am.gameover.Play();
 			uimanage.scoreStop();
+			uimanage.gover();
 		}
-	uimanage.gover();
 	}
 
 }
